@@ -1,0 +1,15 @@
+using System;
+
+namespace NUnitStarter
+{
+	/// <summary>
+	/// Has no custom message; Message is the default SystemException text.
+	/// </summary>
+	internal class NUnitNotInstalledException : SystemException
+	{
+        public NUnitNotInstalledException()
+            : base()
+        {
+        }
+    }
+}
