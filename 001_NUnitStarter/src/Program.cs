@@ -18,7 +18,7 @@ namespace NUnitStarter
                 Configuration configuration = new Configuration();
                 // Registry lookup runs only when the configuration is not Ok and the user answers
                 // Yes. Otherwise the loaded settings go to the form as they are.
-                if (configuration.State != Configuration.StateType.Ok)
+                if (configuration.State != Configuration.ConfigurationState.OK)
                 {
                     DialogResult dialogResult = MessageBox.Show(Constants.TextInvalidOrMissingConfigurationFile, "NUnit Starter", MessageBoxButtons.YesNo);
                     if (dialogResult == DialogResult.Yes)
