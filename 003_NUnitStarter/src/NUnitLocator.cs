@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Windows.Forms;
 using Microsoft.Win32;
 
 namespace NUnitStarter
@@ -63,7 +64,32 @@ namespace NUnitStarter
 			{
 				throw new NUnitNotInstalledException();
 			}
+			RemoveUnsupportedVersions();
 			this.NUnitExecutables = CreateNUnitExecutables();
+		}
+
+		/// <summary>
+		/// Drops versions older than the supported minimum, and those newer than the maximum
+		/// unless the user chooses to use them. Throws when no installed version is left.
+		/// </summary>
+		void RemoveUnsupportedVersions()
+		{
+			Version newestVersion = (Version) m_nUNitList.GetKey(0);
+			bool useNewerVersions = Util.CompareVersions3(newestVersion, NUnitVersionSupportedMax) > 0 &&
+				MessageBox.Show(TextNewerNUnitFound, Constants.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+			for (int i = m_nUNitList.Count - 1; i >= 0; i--)
+			{
+				Version version = (Version) m_nUNitList.GetKey(i);
+				if (Util.CompareVersions3(version, NUnitVersionSupportedMin) < 0 ||
+					(!useNewerVersions && Util.CompareVersions3(version, NUnitVersionSupportedMax) > 0))
+				{
+					m_nUNitList.RemoveAt(i);
+				}
+			}
+			if (m_nUNitList.Count == 0)
+			{
+				throw new NUnitVersionNotSupportedException(newestVersion);
+			}
 		}
 
 		NUnitExecutables CreateNUnitExecutables()

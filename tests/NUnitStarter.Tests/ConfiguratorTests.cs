@@ -53,6 +53,16 @@ namespace NUnitStarter.Tests
 		}
 
 		[Fact]
+		public void InstallOlderThanSupportedIsRejected()
+		{
+			using (new NUnitInstall("2.2"))
+			{
+				NUnitVersionNotSupportedException exception = Assert.Throws<NUnitVersionNotSupportedException>(() => new NUnitLocator(Constants.CLR_2_0_Version));
+				Assert.Contains("from ver. 2.4 to version 2.5.2", exception.Message);
+			}
+		}
+
+		[Fact]
 		public void SavedSettingsReadBack()
 		{
 			Configuration configuration = new Configuration();
