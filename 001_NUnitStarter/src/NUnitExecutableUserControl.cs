@@ -42,7 +42,7 @@ namespace NUnitStarter
 			set { m_groupBox.Text = value; }
 		}
 
-		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public NUnitExecutable NUnitExecutable
 		{
 			// Each get builds a new object from the controls, so setting its members changes

@@ -192,8 +192,10 @@ namespace NUnitStarter
 
 		public static DialogResult Show()
 		{
-			NUnitNotInstalledMessageBox nUnitNotInstalledMessageBox = new NUnitNotInstalledMessageBox();
-			return nUnitNotInstalledMessageBox.ShowDialog();
+			using (NUnitNotInstalledMessageBox nUnitNotInstalledMessageBox = new NUnitNotInstalledMessageBox())
+			{
+				return nUnitNotInstalledMessageBox.ShowDialog();
+			}
 		}
 	}
 }

@@ -341,34 +341,36 @@ namespace NUnitStarter
 		private NUnitExecutables DoManualConfiguration(Settings settings)
 		{
 			NUnitExecutables nUnitExecutables = null;
-			ConfigurationForm configurationForm = new ConfigurationForm();
-			configurationForm.ShowInTaskbar = false;
-			// This must be set before ShowDialog because the form reads it in OnLoad.
-			configurationForm.ShowForCurrentRuntimeOnly = true;
-			configurationForm.Settings = settings;
-
-			// The loop repeats until the paths are valid. Every Cancel throws
-			// ApplicationNotConfiguredException, which Initialize reports.
-			while (nUnitExecutables == null || !nUnitExecutables.Configured)
+			using (ConfigurationForm configurationForm = new ConfigurationForm())
 			{
-				// The same form is reused on each pass. A closed modal form is hidden, not
-				// disposed, so the typed paths stay in place.
-				if (configurationForm.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
-				{
-					throw new ApplicationNotConfiguredException();
-				}
-				
-				// The getter rebuilds Settings from the controls, so the values reflect the latest
-				// edits.
-				nUnitExecutables = configurationForm.Settings.GetExecutablesForCurrentCLR();
+				configurationForm.ShowInTaskbar = false;
+				// This must be set before ShowDialog because the form reads it in OnLoad.
+				configurationForm.ShowForCurrentRuntimeOnly = true;
+				configurationForm.Settings = settings;
 
-				if (!nUnitExecutables.Configured)
+				// The loop repeats until the paths are valid. Every Cancel throws
+				// ApplicationNotConfiguredException, which Initialize reports.
+				while (nUnitExecutables == null || !nUnitExecutables.Configured)
 				{
-					// OK reopens the dialog, and Cancel gives up on configuration.
-					if (System.Windows.Forms.MessageBox.Show(TextNUnitExeNotFound, Constants.ProductName,
-						System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Cancel)
+					// The same form is reused on each pass. A closed modal form is hidden, not
+					// disposed, so the typed paths stay in place.
+					if (configurationForm.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
 					{
 						throw new ApplicationNotConfiguredException();
+					}
+				
+					// The getter rebuilds Settings from the controls, so the values reflect the latest
+					// edits.
+					nUnitExecutables = configurationForm.Settings.GetExecutablesForCurrentCLR();
+
+					if (!nUnitExecutables.Configured)
+					{
+						// OK reopens the dialog, and Cancel gives up on configuration.
+						if (System.Windows.Forms.MessageBox.Show(TextNUnitExeNotFound, Constants.ProductName,
+							System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Cancel)
+						{
+							throw new ApplicationNotConfiguredException();
+						}
 					}
 				}
 			}

@@ -51,10 +51,10 @@ namespace NUnitStarter
 		}
 
 		/// <summary>
-		/// Content serialization makes the designer write the members of this object rather than
-		/// the object itself.
+		/// Hidden from the designer, because each get returns a new object and members the
+		/// designer set on it would never reach the controls.
 		/// </summary>
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
 		public NUnitExecutable NUnitExecutable
 		{

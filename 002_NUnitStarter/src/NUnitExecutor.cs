@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Threading;
 using System.Windows.Forms;
 using EnvDTE;
 
@@ -48,20 +49,18 @@ namespace NUnitStarter
 		}
 
 		/// <summary>
-		/// A running runner is closed even from the finalizer. The Process object is only disposed
-		/// on an explicit Dispose.
+		/// A running runner is closed and its Process object disposed only on an explicit Dispose;
+		/// the finalizer touches no other managed object.
 		/// </summary>
 		protected virtual void Dispose(bool disposing)
 		{
 			if (!m_disposed)
 			{
-				if (m_nunitProcess != null)
+				System.Diagnostics.Process nunitProcess = disposing ? Interlocked.Exchange(ref m_nunitProcess, null) : null;
+				if (nunitProcess != null)
 				{
-					CloseNUnit();
-					if (disposing)
-					{
-						m_nunitProcess.Dispose();
-					}
+					CloseNUnit(nunitProcess);
+					nunitProcess.Dispose();
 				}
 				m_disposed = true;
 			}
@@ -121,12 +120,13 @@ namespace NUnitStarter
 		private string Prepare(SelectedItem selectedItem, 
             NUnitExecutable nUnitExecutable)
 		{
-			// if the NUnit is already open close it
-			if (m_nunitProcess != null)
+			// if the NUnit is already open close it; it is taken from the field first, so that the
+			// Exited handler leaves it alone
+			System.Diagnostics.Process nunitProcess = Interlocked.Exchange(ref m_nunitProcess, null);
+			if (nunitProcess != null)
 			{
-				CloseNUnit();
-				m_nunitProcess.Dispose();
-				m_nunitProcess = null;
+				CloseNUnit(nunitProcess);
+				nunitProcess.Dispose();
 			}
 
 			// convert the selected item to an instance that supports building
@@ -155,28 +155,33 @@ namespace NUnitStarter
 			return selectedItemInfo.CreateCommandLineArguments(nUnitExecutable);
 		}
 
-		private void CloseNUnit()
+		private void CloseNUnit(System.Diagnostics.Process nunitProcess)
 		{
-			if (!m_nunitProcess.HasExited)
+			if (!nunitProcess.HasExited)
 			{
-				// Unsubscribe first so the Exited handler cannot dispose and null the field while
-				// the caller still uses it.
-				m_nunitProcess.Exited -= new EventHandler(m_nunitProcess_Exited);
-				m_nunitProcess.CloseMainWindow();
-				// Blocks with no timeout until the runner has closed.
-				m_nunitProcess.WaitForExit();
+				nunitProcess.Exited -= new EventHandler(m_nunitProcess_Exited);
+				// A runner without a main window, or one that shows a dialog instead of closing
+				// in time, is left running rather than blocking the IDE.
+				if (nunitProcess.CloseMainWindow())
+				{
+					nunitProcess.WaitForExit(CloseTimeout);
+				}
 			}
 		}
 
 		/// <summary>
-		/// Handles a runner the user closed; clearing the field makes the next run start a fresh
-		/// process.
+		/// Handles a runner the user closed on a thread-pool thread; clearing the field makes the
+		/// next run start a fresh process. Only the exited runner is cleared and disposed, and
+		/// only while the field still holds it.
 		/// </summary>
 		private void m_nunitProcess_Exited(object sender, EventArgs e)
 		{
-			m_nunitProcess.Exited -= new EventHandler(m_nunitProcess_Exited);
-			m_nunitProcess.Dispose();
-			m_nunitProcess = null;
+			System.Diagnostics.Process nunitProcess = (System.Diagnostics.Process)sender;
+			nunitProcess.Exited -= new EventHandler(m_nunitProcess_Exited);
+			if (Interlocked.CompareExchange(ref m_nunitProcess, null, nunitProcess) == nunitProcess)
+			{
+				nunitProcess.Dispose();
+			}
 		}
 
 		private EnvDTE.Process GetProcessById(_DTE applicationObject, int procId)
@@ -216,6 +221,7 @@ namespace NUnitStarter
 
 		#region private fields
 		private const string ComplusVersion = "COMPLUS_Version";
+		private const int CloseTimeout = 5000;							// ms a runner gets to close
 		private readonly NUnitExecutable m_nunitRunTestExecutable;						// path to nunit
 		private readonly NUnitExecutable m_nunitDebugTestExecutable;
         private bool m_disposed;				// determines if we have been disposed

@@ -177,8 +177,10 @@ namespace NUnitStarter
 
 		public static DialogResult Show()
 		{
-			NUnitNotInstalledMessageBox dialog = new NUnitNotInstalledMessageBox();
-			return dialog.ShowDialog();
+			using (NUnitNotInstalledMessageBox dialog = new NUnitNotInstalledMessageBox())
+			{
+				return dialog.ShowDialog();
+			}
 		}
 
 		/// <summary>

@@ -325,24 +325,26 @@ namespace NUnitStarter
 		NUnitExecutables DoManualConfiguration(Settings settings)
 		{
 			NUnitExecutables nUnitExecutables = null;
-			ConfigurationForm form = new ConfigurationForm();
-			form.ShowInTaskbar = false;
-			form.ShowForCurrentRuntimeOnly = true;
-			form.Settings = settings;
-
-			while (nUnitExecutables == null || !nUnitExecutables.Configured)
+			using (ConfigurationForm form = new ConfigurationForm())
 			{
-				if (form.ShowDialog() == DialogResult.Cancel)
+				form.ShowInTaskbar = false;
+				form.ShowForCurrentRuntimeOnly = true;
+				form.Settings = settings;
+
+				while (nUnitExecutables == null || !nUnitExecutables.Configured)
 				{
-					throw new ApplicationNotConfiguredException();
-				}
-				nUnitExecutables = form.Settings.GetExecutablesForCurrentCLR();
-				if (!nUnitExecutables.Configured)
-				{
-					if (MessageBox.Show(TextNUnitExeNotFound, "NUnit Starter",
-						MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel)
+					if (form.ShowDialog() == DialogResult.Cancel)
 					{
 						throw new ApplicationNotConfiguredException();
+					}
+					nUnitExecutables = form.Settings.GetExecutablesForCurrentCLR();
+					if (!nUnitExecutables.Configured)
+					{
+						if (MessageBox.Show(TextNUnitExeNotFound, "NUnit Starter",
+							MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel)
+						{
+							throw new ApplicationNotConfiguredException();
+						}
 					}
 				}
 			}
