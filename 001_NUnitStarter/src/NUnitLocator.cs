@@ -196,8 +196,11 @@ namespace NUnitStarter
                         // Each subkey name must parse as a Version, e.g. "2.5.2"; otherwise the
                         // constructor throws and the whole lookup fails.
                         Version version = new Version(subKeyName);
-                        RegistryKey regkey_nunitX = regkey_nunit.OpenSubKey(subKeyName);
-                        string binPath = (string)regkey_nunitX.GetValue(VALUENAME_BIN_PATH);
+                        string binPath;
+                        using (RegistryKey regkey_nunitX = regkey_nunit.OpenSubKey(subKeyName))
+                        {
+                            binPath = (string)regkey_nunitX.GetValue(VALUENAME_BIN_PATH);
+                        }
                         binPath = Path.Combine(binPath, "bin");
                         Add(version, binPath);
                     }
