@@ -207,8 +207,11 @@ namespace NUnitStarter
 						// A subkey name that is not a version throws here. A missing InstallDir
 						// value makes Path.Combine throw.
 						Version version = new Version(strVersion);
-						RegistryKey currentVersionKey = key.OpenSubKey(strVersion);
-						string installDir = (string) currentVersionKey.GetValue("InstallDir");
+						string installDir;
+						using (RegistryKey currentVersionKey = key.OpenSubKey(strVersion))
+						{
+							installDir = (string) currentVersionKey.GetValue("InstallDir");
+						}
 						installDir = Path.Combine(installDir, "bin");
 						Add(version, installDir);
 					}
