@@ -70,9 +70,9 @@ namespace NUnitStarter
             // two listed throws rather than leaving the dialog with no tab.
             switch (Environment.Version.ToString(3))
             {
-                case "1.1.4322": tabPageForCurrentRuntime = m_tabPageCLR11;
+                case Constants.CLR_1_1_String: tabPageForCurrentRuntime = m_tabPageCLR11;
                     break;
-                case "2.0.50727": tabPageForCurrentRuntime = m_tabPageCLR20;
+                case Constants.CLR_2_0_String: tabPageForCurrentRuntime = m_tabPageCLR20;
                     break;
                 default: throw new ClrNotSupportedException(Environment.Version);
             }

@@ -151,9 +151,9 @@ namespace NUnitStarter
         {
             switch (m_clrVersion.ToString(3))
             {
-                case "1.1.4322":  return NUnitMode.GUI;
-                case "2.0.50727": if (runMode == RunMode.Debug) return NUnitMode.Console; break;
-                default:          return NUnitMode.GUI;
+                case Constants.CLR_1_1_String: return NUnitMode.GUI;
+                case Constants.CLR_2_0_String: if (runMode == RunMode.Debug) return NUnitMode.Console; break;
+                default:                       return NUnitMode.GUI;
             }
 
             return NUnitMode.GUI;

@@ -20,7 +20,7 @@ namespace NUnitStarter
                 // Yes. Otherwise the loaded settings go to the form as they are.
                 if (configuration.State != Configuration.ConfigurationState.OK)
                 {
-                    DialogResult dialogResult = MessageBox.Show(Constants.TextInvalidOrMissingConfigurationFile, "NUnit Starter", MessageBoxButtons.YesNo);
+                    DialogResult dialogResult = MessageBox.Show(Constants.TextInvalidOrMissingConfigurationFile, Constants.ProductName, MessageBoxButtons.YesNo);
                     if (dialogResult == DialogResult.Yes)
                     {
                         NUnitExecutables executables11 = configuration.Settings.NET11;

@@ -15,18 +15,18 @@ namespace NUnitStarter
             // the setter.
             switch (Environment.Version.ToString(3))
             {
-                case "1.1.4322":  return NET11;
-                case "2.0.50727": return NET20;
-                default:          throw new ClrNotSupportedException(Environment.Version);
+                case Constants.CLR_1_1_String: return NET11;
+                case Constants.CLR_2_0_String: return NET20;
+                default:                       throw new ClrNotSupportedException(Environment.Version);
             }
         }
         public void SetExecutablesForCurrentCLR(NUnitExecutables nUnitExecutables)
         {
             switch (Environment.Version.ToString(3))
             {
-                case "1.1.4322":  NET11 = nUnitExecutables; break;
-                case "2.0.50727": NET20 = nUnitExecutables; break;
-                default:          throw new ClrNotSupportedException(Environment.Version);
+                case Constants.CLR_1_1_String: NET11 = nUnitExecutables; break;
+                case Constants.CLR_2_0_String: NET20 = nUnitExecutables; break;
+                default:                       throw new ClrNotSupportedException(Environment.Version);
             }
         }
 

@@ -39,8 +39,7 @@ namespace NUnitStarter
 			// assembly.
 			string fullFilePath = Context.Parameters["assemblypath"];
 			string dir = Path.GetDirectoryName(fullFilePath);
-			// Must match Configuration.Filename, which names the same settings file.
-			string filename = Path.Combine(dir, "Settings.xml");
+			string filename = Path.Combine(dir, Configuration.Filename);
 			// No prompt appears when the file is absent; answering No leaves it in place.
 			if (File.Exists(filename) && MessageBox.Show(DeleteConfigurationFileQuestion, DeleteConfigurationFileCaption, 
 				   MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)

@@ -144,7 +144,7 @@ namespace NUnitStarter
 				string msg = string.Format(TextFailedToBuild, exc.ProjectName);
 				// Declining rethrows the exception, so no runner is started. Any previous runner
 				// has already been closed by then.
-				if (MessageBox.Show(msg, "NUnit Starter", MessageBoxButtons.YesNo, 
+				if (MessageBox.Show(msg, Constants.ProductName, MessageBoxButtons.YesNo, 
 					MessageBoxIcon.Warning) != DialogResult.Yes)
 				{
 					throw;

@@ -260,7 +260,7 @@ namespace NUnitStarter
 			}
 			catch (ApplicationNotConfiguredException)
 			{
-				MessageBox.Show(TextApplicationNotConfigured, "NUnit Starter",
+				MessageBox.Show(TextApplicationNotConfigured, Constants.ProductName,
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 			catch (Exception ex)
@@ -304,7 +304,7 @@ namespace NUnitStarter
 				}
 				cfg.Settings.SetExecutablesForCurrentCLR(nUnitExecutables);
 				cfg.SaveSettings();
-				MessageBox.Show(TextConfigurationSaved, "NUnit Starter", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				MessageBox.Show(TextConfigurationSaved, Constants.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 			return nUnitExecutables;
 		}
@@ -315,7 +315,7 @@ namespace NUnitStarter
 				Constants.TextInvalidOrMissingConfigurationFile :
 				TextInvalidConfiguration;
 			return MessageBox.Show(text,
-				"NUnit Starter", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+				Constants.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
 		}
 
 		/// <summary>
@@ -340,7 +340,7 @@ namespace NUnitStarter
 					nUnitExecutables = form.Settings.GetExecutablesForCurrentCLR();
 					if (!nUnitExecutables.Configured)
 					{
-						if (MessageBox.Show(TextNUnitExeNotFound, "NUnit Starter",
+						if (MessageBox.Show(TextNUnitExeNotFound, Constants.ProductName,
 							MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel)
 						{
 							throw new ApplicationNotConfiguredException();

@@ -164,9 +164,9 @@ namespace NUnitStarter
 			// debugging under CLR 2.0 uses the console runner.
 			switch (m_clrVersion.ToString(3))
 			{
-				case "1.1.4322":
+				case Constants.CLR_1_1_String:
 					return NUnitMode.GUI;
-				case "2.0.50727":
+				case Constants.CLR_2_0_String:
 					return runMode == RunMode.Test? NUnitMode.GUI : NUnitMode.Console;
 				default:
 					return NUnitMode.GUI;

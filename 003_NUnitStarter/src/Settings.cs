@@ -21,9 +21,9 @@ namespace NUnitStarter
 			// Any other runtime throws. For example, 4.0.30319 throws ClrNotSupportedException.
 			switch (Environment.Version.ToString(3))
 			{
-				case "1.1.4322":
+				case Constants.CLR_1_1_String:
 					return NET11;
-				case "2.0.50727":
+				case Constants.CLR_2_0_String:
 					return NET20;
 				default:
 					throw new ClrNotSupportedException(Environment.Version);
@@ -34,10 +34,10 @@ namespace NUnitStarter
 		{
 			switch (Environment.Version.ToString(3))
 			{
-				case "1.1.4322":
+				case Constants.CLR_1_1_String:
 					NET11 = nUnitExecutables;
 					return;
-				case "2.0.50727":
+				case Constants.CLR_2_0_String:
 					NET20 = nUnitExecutables;
 					return;
 				default:
