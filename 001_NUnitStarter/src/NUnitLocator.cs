@@ -32,11 +32,11 @@ namespace NUnitStarter
         public NUnitLocator(Version clrVersion)
         {
             m_clrVersion = clrVersion;
-            m_nUNitList = new NUnitList();
+            m_nUnitList = new NUnitList();
 
             // NUnitList already throws when the NUnit key is absent. This covers a key that exists
             // but has no version subkeys.
-            if (m_nUNitList.Count == 0)
+            if (m_nUnitList.Count == 0)
             {
                 throw new NUnitNotInstalledException();
             }
@@ -57,21 +57,21 @@ namespace NUnitStarter
         /// </summary>
         private void RemoveUnsupportedVersions()
         {
-            Version newestVersion = (Version)m_nUNitList.GetKey(0);
+            Version newestVersion = (Version)m_nUnitList.GetKey(0);
             bool useNewerVersions = Util.CompareVersions3(newestVersion, NUnitVersionSupportedMax) > 0 &&
                 MessageBox.Show(TextNewerNUnitFound, Constants.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
 
-            for (int i = m_nUNitList.Count - 1; i >= 0; i--)
+            for (int i = m_nUnitList.Count - 1; i >= 0; i--)
             {
-                Version version = (Version)m_nUNitList.GetKey(i);
+                Version version = (Version)m_nUnitList.GetKey(i);
                 if (Util.CompareVersions3(version, NUnitVersionSupportedMin) < 0 ||
                     (!useNewerVersions && Util.CompareVersions3(version, NUnitVersionSupportedMax) > 0))
                 {
-                    m_nUNitList.RemoveAt(i);
+                    m_nUnitList.RemoveAt(i);
                 }
             }
 
-            if (m_nUNitList.Count == 0)
+            if (m_nUnitList.Count == 0)
             {
                 throw new NUnitVersionNotSupportedException(newestVersion);
             }
@@ -106,7 +106,7 @@ namespace NUnitStarter
         /// </summary>
         private string GetNUnitExecutable(RunMode runMode)
         {
-            foreach (DictionaryEntry de in m_nUNitList)
+            foreach (DictionaryEntry de in m_nUnitList)
             {
                 string binPath = (string)de.Value;
                 string nunit = GetCompatibleExecutable(binPath, runMode);
@@ -168,7 +168,7 @@ namespace NUnitStarter
         }
 
         private Version m_clrVersion;
-        private NUnitList m_nUNitList;
+        private NUnitList m_nUnitList;
 
         private class NUnitList : SortedList
         {

@@ -37,7 +37,7 @@ namespace NUnitStarter
 		public static readonly Version NUnitVersionSupportedMax;
 
 		Version m_clrVersion;
-		NUnitList m_nUNitList;
+		NUnitList m_nUnitList;
 
 		static NUnitLocator()
 		{
@@ -59,8 +59,8 @@ namespace NUnitStarter
 		public NUnitLocator(Version clrVersion)
 		{
 			m_clrVersion = clrVersion;
-			m_nUNitList = new NUnitList();
-			if (m_nUNitList.Count == 0)
+			m_nUnitList = new NUnitList();
+			if (m_nUnitList.Count == 0)
 			{
 				throw new NUnitNotInstalledException();
 			}
@@ -74,19 +74,19 @@ namespace NUnitStarter
 		/// </summary>
 		void RemoveUnsupportedVersions()
 		{
-			Version newestVersion = (Version) m_nUNitList.GetKey(0);
+			Version newestVersion = (Version) m_nUnitList.GetKey(0);
 			bool useNewerVersions = Util.CompareVersions3(newestVersion, NUnitVersionSupportedMax) > 0 &&
 				MessageBox.Show(TextNewerNUnitFound, Constants.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
-			for (int i = m_nUNitList.Count - 1; i >= 0; i--)
+			for (int i = m_nUnitList.Count - 1; i >= 0; i--)
 			{
-				Version version = (Version) m_nUNitList.GetKey(i);
+				Version version = (Version) m_nUnitList.GetKey(i);
 				if (Util.CompareVersions3(version, NUnitVersionSupportedMin) < 0 ||
 					(!useNewerVersions && Util.CompareVersions3(version, NUnitVersionSupportedMax) > 0))
 				{
-					m_nUNitList.RemoveAt(i);
+					m_nUnitList.RemoveAt(i);
 				}
 			}
-			if (m_nUNitList.Count == 0)
+			if (m_nUnitList.Count == 0)
 			{
 				throw new NUnitVersionNotSupportedException(newestVersion);
 			}
@@ -118,7 +118,7 @@ namespace NUnitStarter
 		{
 			// The list is ordered newest first, so the newest install that has a compatible
 			// executable wins.
-			foreach (DictionaryEntry entry in m_nUNitList)
+			foreach (DictionaryEntry entry in m_nUnitList)
 			{
 				string binPath = (string) entry.Value;
 				string executable = GetCompatibleExecutable(binPath, runMode);
