@@ -13,7 +13,7 @@ using Xunit;
 namespace NUnitStarter.Tests
 {
 	/// <summary>
-	/// The add-in's parts that both add-ins compile from one file, through 003's assembly.
+	/// The add-in's parts that both add-ins compile from one file, through NUnitStarter2005's assembly.
 	/// </summary>
 	public class AddInTests : IDisposable
 	{

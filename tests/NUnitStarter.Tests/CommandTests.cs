@@ -11,13 +11,13 @@ using Xunit;
 namespace NUnitStarter.Tests
 {
 	/// <summary>
-	/// CommandStatus and Connect, which each add-in has in its own file: 002 (_DTE) and 003 (DTE2).
+	/// CommandStatus and Connect, which each add-in has in its own file: NUnitStarter (_DTE) and NUnitStarter2005 (DTE2).
 	/// </summary>
 	public class CommandTests
 	{
 		static bool[] Status(string addIn, SelectedItems selection)
 		{
-			if (addIn == "002")
+			if (addIn == "NUnitStarter")
 			{
 				AddIn::NUnitStarter.CommandStatus commandStatus = new AddIn::NUnitStarter.CommandStatus(selection);
 				return new[] { commandStatus.IsAvailable(), commandStatus.IsEnabled() };
@@ -26,7 +26,7 @@ namespace NUnitStarter.Tests
 			return new[] { commandStatus2005.IsAvailable(), commandStatus2005.IsEnabled() };
 		}
 
-		[Theory, InlineData("002"), InlineData("003")]
+		[Theory, InlineData("NUnitStarter"), InlineData("NUnitStarter2005")]
 		public void CommandStatusFollowsSelection(string addIn)
 		{
 			Project project = Dte.Project("My Tests", "/tests").Object;
@@ -39,13 +39,13 @@ namespace NUnitStarter.Tests
 			Assert.Equal(new[] { false, false }, Status(addIn, Dte.Selection(Dte.SelectProject(otherProject))));
 		}
 
-		[Theory, InlineData("002"), InlineData("003")]
+		[Theory, InlineData("NUnitStarter"), InlineData("NUnitStarter2005")]
 		public void ConnectLoadedForUISetupHidesBothCommands(string addIn)
 		{
 			Mock<DTE2> dte = new Mock<DTE2> { DefaultValue = DefaultValue.Mock };
 			Mock<EnvDTE.AddIn> addInInstance = new Mock<EnvDTE.AddIn>();
 			addInInstance.Setup(a => a.ProgID).Returns("NUnitStarter.Connect");
-			IDTExtensibility2 connect = addIn == "002" ? (IDTExtensibility2) new AddIn::NUnitStarter.Connect() : new AddIn2005::NUnitStarter.Connect();
+			IDTExtensibility2 connect = addIn == "NUnitStarter" ? (IDTExtensibility2) new AddIn::NUnitStarter.Connect() : new AddIn2005::NUnitStarter.Connect();
 			Array custom = new object[0];
 
 			connect.OnConnection(dte.Object, ext_ConnectMode.ext_cm_UISetup, addInInstance.Object, ref custom);
