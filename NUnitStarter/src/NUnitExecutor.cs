@@ -56,11 +56,9 @@ namespace NUnitStarter
 		{
 			if (!m_disposed)
 			{
-				System.Diagnostics.Process nunitProcess = disposing ? Interlocked.Exchange(ref m_nunitProcess, null) : null;
-				if (nunitProcess != null)
+				if (disposing)
 				{
-					CloseNUnit(nunitProcess);
-					nunitProcess.Dispose();
+					CloseNUnit();
 				}
 				m_disposed = true;
 			}
@@ -120,14 +118,8 @@ namespace NUnitStarter
 		private string Prepare(SelectedItem selectedItem, 
             NUnitExecutable nUnitExecutable)
 		{
-			// if the NUnit is already open close it; it is taken from the field first, so that the
-			// Exited handler leaves it alone
-			System.Diagnostics.Process nunitProcess = Interlocked.Exchange(ref m_nunitProcess, null);
-			if (nunitProcess != null)
-			{
-				CloseNUnit(nunitProcess);
-				nunitProcess.Dispose();
-			}
+			// if the NUnit is already open close it
+			CloseNUnit();
 
 			// convert the selected item to an instance that supports building
 			// the project and generating the command line arguments
@@ -155,8 +147,17 @@ namespace NUnitStarter
 			return selectedItemInfo.CreateCommandLineArguments(nUnitExecutable);
 		}
 
-		private void CloseNUnit(System.Diagnostics.Process nunitProcess)
+		/// <summary>
+		/// Takes the runner out of the field first, so that the Exited handler leaves it alone,
+		/// then closes and disposes it.
+		/// </summary>
+		private void CloseNUnit()
 		{
+			System.Diagnostics.Process nunitProcess = Interlocked.Exchange(ref m_nunitProcess, null);
+			if (nunitProcess == null)
+			{
+				return;
+			}
 			if (!nunitProcess.HasExited)
 			{
 				nunitProcess.Exited -= new EventHandler(m_nunitProcess_Exited);
@@ -167,6 +168,7 @@ namespace NUnitStarter
 					nunitProcess.WaitForExit(CloseTimeout);
 				}
 			}
+			nunitProcess.Dispose();
 		}
 
 		/// <summary>
